@@ -1,0 +1,113 @@
+// The player program: it does the host's part that Unity would. It builds the game's scenes
+// (Scenes.cs), runs frames of 1/60 s, and turns typed lines into the touches (NGUI's OnPress),
+// keys and ball contacts that the engine would deliver.
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+public static class Player
+{
+	const float FrameTime = 1f / 60f;
+
+	public static void Main(string[] args)
+	{
+		Start(args.Length > 0 ? int.Parse(args[0]) : 0);
+		string line;
+		while (!Engine.Quitting && (line = Console.ReadLine()) != null) Run(line);
+	}
+
+	public static void Start(int scene)
+	{
+		Scenes.Register();
+		Engine.LoadLevel(scene);
+		Frame();
+	}
+
+	/// <summary>One frame, and more while a level is loading.</summary>
+	static void Frame()
+	{
+		do Engine.Frame(FrameTime); while (Engine.Loading);
+	}
+
+	/// <summary>Acts on one typed line, then runs one frame.</summary>
+	public static void Run(string line)
+	{
+		var words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		string verb = words.FirstOrDefault(), name = words.ElementAtOrDefault(1), rest = words.ElementAtOrDefault(2);
+		if (verb == "wait")
+		{
+			for (int i = (int)Math.Round(Number(name) / FrameTime); i > 0; i--) Frame();
+			return;
+		}
+		if (verb == "key") Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), name));
+		else if (verb == "show") Show(name);
+		else if (verb != null)
+		{
+			var target = OnScreen(name);
+			var ball = OnScreen(rest == null || verb == "type" || verb == "move" ? "BallMain" : rest);
+			if (target == null || ball == null || !Act(verb, target, ball, rest))
+			{
+				Engine.Output.WriteLine("lines: press|release NAME, type NAME TEXT, slide NAME VALUE, key Escape, "
+					+ "enter|exit|hit|leave NAME [BALL], move BALL X Y Z, wait SECONDS, show NAME");
+			}
+		}
+		Frame();
+	}
+
+	static bool Act(string verb, GameObject target, GameObject ball, string rest)
+	{
+		switch (verb)
+		{
+			case "press": case "release": target.SendMessage("OnPress", verb == "press"); break;
+			case "type": target.GetComponent<UIInput>().text = rest ?? ""; break;
+			case "slide": target.GetComponent<UISlider>().sliderValue = Number(rest); break;
+			case "enter": target.SendMessage("OnTriggerEnter", ball.GetComponent<Collider>()); break;
+			case "exit": target.SendMessage("OnTriggerExit", ball.GetComponent<Collider>()); break;
+			case "hit": target.SendMessage("OnCollisionEnter", new Collision(ball.GetComponent<Collider>())); break;
+			case "leave": target.SendMessage("OnCollisionExit", new Collision(ball.GetComponent<Collider>())); break;
+			case "move":
+				var xyz = rest.Split(' ').Select(Number).ToArray();
+				target.transform.position = new Vector3(xyz[0], xyz[1], xyz[2]);
+				break;
+			default: return false;
+		}
+		return true;
+	}
+
+	static float Number(string text)
+	{
+		return float.Parse(text, CultureInfo.InvariantCulture);
+	}
+
+	static GameObject OnScreen(string name)
+	{
+		var found = GameObject.Find(name);
+		if (found == null) Engine.Output.WriteLine(name + " is not on screen");
+		return found;
+	}
+
+	/// <summary>Prints what the object shows.</summary>
+	static void Show(string name)
+	{
+		var o = Engine.FindAny(name);
+		if (o == null)
+		{
+			Engine.Output.WriteLine(name + " is not on screen");
+			return;
+		}
+		var text = name + (o.activeInHierarchy ? " shown" : " hidden") + " at " + o.transform.position;
+		if (o.rigidbody) text += ", velocity " + o.rigidbody.velocity;
+		var renderer = o.GetComponent<Renderer>();
+		if (renderer)
+		{
+			var m = renderer.material;
+			text += ", material " + m.name + (m.mainTexture ? " texture " + m.mainTexture.name : "") + " colour " + m.color;
+		}
+		var label = o.GetComponent<UILabel>();
+		if (label) text += ", text \"" + label.text + "\"";
+		var slider = o.GetComponent<UISlider>();
+		if (slider) text += ", value " + slider.sliderValue.ToString(CultureInfo.InvariantCulture);
+		Engine.Output.WriteLine(text);
+	}
+}
