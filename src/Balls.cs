@@ -55,6 +55,8 @@ public class Balls : MonoBehaviour {
 				ball1.SetActive(false);
 				ball2.SetActive(false);
 				ball3.SetActive(false);
+				ball4.SetActive(false);
+				ball5.SetActive(false);
 			}
 				
 				

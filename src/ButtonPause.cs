@@ -28,8 +28,8 @@ public class ButtonPause : MonoBehaviour
 		set
 		{
 			this.pause = value;
-			this.spriteOff.gameObject.SetActive(this.pause);
-			this.spriteOn.gameObject.SetActive(!this.pause);
+			this.spriteOff.gameObject.SetActive(!this.pause);
+			this.spriteOn.gameObject.SetActive(this.pause);
 			Time.timeScale = 1f;
 			this.pausePlane.clip = this.pauseOff;
 			this.pausePlane.Play();

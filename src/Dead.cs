@@ -131,6 +131,7 @@ public class Dead : MonoBehaviour
     yield return new WaitForSeconds(time);
     audio.volume=1f;
     audio.PlayOneShot(gameOverAudioClip);
+    restartButton.SetActive(true);
     highScore.animation.clip=down;
     highScore.animation.Play();
     buttonHSBackMenu.SetActive(false);
@@ -150,7 +151,7 @@ public class Dead : MonoBehaviour
       highScore.input.gameObject.SetActive(true);
       highScore.input.text="YOU NAME";
       // The input field's z is set to this row's slot: 2 for fifth place down to -2 for first.
-      highScore.input.transform.localPosition = new Vector3(highScore.input.transform.localPosition.x,highScore.input.transform.localPosition.x,2);
+      highScore.input.transform.localPosition = new Vector3(highScore.input.transform.localPosition.x,highScore.input.transform.localPosition.y,2);
       highScore.score5=scoreLabel.Score;
       highScore.scores5Label.text=scoreLabel.Score.ToString("f0");
       PlayerPrefs.SetInt("Score5",scoreLabel.Score);
@@ -162,7 +163,7 @@ public class Dead : MonoBehaviour
       highScore.name4Label.gameObject.SetActive(false);
       highScore.input.gameObject.SetActive(true);
       highScore.input.text="YOU NAME";
-      highScore.input.transform.localPosition = new Vector3(highScore.input.transform.localPosition.x,highScore.input.transform.localPosition.x,1);
+      highScore.input.transform.localPosition = new Vector3(highScore.input.transform.localPosition.x,highScore.input.transform.localPosition.y,1);
       // Entries are shifted bottom-up so each value is copied before it is overwritten.
       highScore.score5=highScore.score4;
       highScore.scores5Label.text=highScore.score5.ToString("f0");
@@ -181,7 +182,7 @@ public class Dead : MonoBehaviour
       highScore.name3Label.gameObject.SetActive(false);
       highScore.input.gameObject.SetActive(true);
       highScore.input.text="YOU NAME";
-      highScore.input.transform.localPosition = new Vector3(highScore.input.transform.localPosition.x,highScore.input.transform.localPosition.x,0);
+      highScore.input.transform.localPosition = new Vector3(highScore.input.transform.localPosition.x,highScore.input.transform.localPosition.y,0);
       highScore.score5=highScore.score4;
       highScore.scores5Label.text=highScore.score5.ToString("f0");
       PlayerPrefs.SetInt("Score5",highScore.score5);
@@ -205,7 +206,7 @@ public class Dead : MonoBehaviour
       highScore.name2Label.gameObject.SetActive(false);
       highScore.input.gameObject.SetActive(true);
       highScore.input.text="YOU NAME";
-      highScore.input.transform.localPosition = new Vector3(highScore.input.transform.localPosition.x,highScore.input.transform.localPosition.x,-1);
+      highScore.input.transform.localPosition = new Vector3(highScore.input.transform.localPosition.x,highScore.input.transform.localPosition.y,-1);
       highScore.score5=highScore.score4;
       highScore.scores5Label.text=highScore.score5.ToString("f0");
       PlayerPrefs.SetInt("Score5",highScore.score5);
@@ -235,7 +236,7 @@ public class Dead : MonoBehaviour
       highScore.name1Label.gameObject.SetActive(false);
       highScore.input.gameObject.SetActive(true);
       highScore.input.text="YOU NAME";
-      highScore.input.transform.localPosition = new Vector3(highScore.input.transform.localPosition.x,highScore.input.transform.localPosition.x,-2);
+      highScore.input.transform.localPosition = new Vector3(highScore.input.transform.localPosition.x,highScore.input.transform.localPosition.y,-2);
       highScore.score5=highScore.score4;
       highScore.scores5Label.text=highScore.score5.ToString("f0");
       PlayerPrefs.SetInt("Score5",highScore.score5);

@@ -24,6 +24,7 @@ public class FlipperButton : MonoBehaviour
         {
             anim.clip = Up;
             anim.Play();
+            canDown = false;
             StartCoroutine(WaitEndAnimations(Up.length));
             if (FlipperUpStart != null)
             {

@@ -14,9 +14,9 @@ public class Kicker : MonoBehaviour
 
   void OnCollisionEnter(Collision collision)
   {
-    // Velocity scales with distance between the centres, so a deeper contact gives a faster
-    // rebound. The direction runs from the ball toward the kicker's position.
-    collision.rigidbody.velocity = (transform.position-collision.transform.position)*force;
+    // Velocity scales with distance between the centres. The direction runs from the kicker's
+    // position toward the ball.
+    collision.rigidbody.velocity = (collision.transform.position-transform.position)*force;
     animation.Play();
     renderer.material = materialLight;
     StartCoroutine(ReturnMaterial(0.25f));

@@ -41,6 +41,8 @@ public class RestartButton : MonoBehaviour
                 Application.LoadLevel(1);
             }
             else {
+                buttonPress.SetActive(true);
+                dead.Restart();
                 gameObject.SetActive(false);
             }
         }

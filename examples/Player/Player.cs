@@ -45,7 +45,8 @@ public static class Player
 		else if (verb != null)
 		{
 			var target = OnScreen(name);
-			var ball = OnScreen(rest == null || verb == "type" || verb == "move" ? "BallMain" : rest);
+			bool contact = verb == "enter" || verb == "exit" || verb == "hit" || verb == "leave";
+			var ball = contact ? OnScreen(rest ?? "BallMain") : target;
 			if (target == null || ball == null || !Act(verb, target, ball, rest))
 			{
 				Engine.Output.WriteLine("lines: press|release NAME, type NAME TEXT, slide NAME VALUE, key Escape, "

@@ -32,6 +32,10 @@ public abstract class Play
 
 	protected void Forget() { log.GetStringBuilder().Clear(); }
 
+	protected int Count(string text) { return Log.Split(text).Length - 1; }
+
+	protected void GameOver() { Do("enter Dead", "enter Dead", "enter Dead", "wait 3.5"); }
+
 	protected static GameObject Obj(string name) { return Engine.FindAny(name); }
 
 	protected static T Get<T>(string name) where T : Component { return Obj(name).GetComponent<T>(); }
@@ -39,6 +43,8 @@ public abstract class Play
 	protected static bool Shown(string name) { return Obj(name).activeInHierarchy; }
 
 	protected static int Score { get { return Get<ScoreLabel>("ScoreLabel").Score; } }
+
+	protected static int Lives { get { return Get<Balls>("Balls").Lives; } }
 
 	protected static Rigidbody Ball { get { return Get<Rigidbody>("BallMain"); } }
 
