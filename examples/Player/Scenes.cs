@@ -34,7 +34,7 @@ public static class Scenes
 
 	static void Table()
 	{
-		var camera = Add<CameraAnimations>("Main Camera");
+		var camera = Add<CameraAnimations>("MainCamera");
 		camera.gameObject.tag = "MainCamera";
 		camera.transform.position = new Vector3(0, 0, -10);
 		camera.gameObject.AddComponent<Camera>();

@@ -113,14 +113,10 @@ namespace UnityEngine
 	{
 		public Collision(Collider other)
 		{
-			collider = other;
-			gameObject = other.gameObject;
 			transform = other.transform;
 			rigidbody = other.rigidbody;
 		}
 
-		public Collider collider { get; }
-		public GameObject gameObject { get; }
 		public Transform transform { get; }
 		public Rigidbody rigidbody { get; }
 	}

@@ -133,14 +133,10 @@ namespace UnityEngine
 
 		public Camera camera { get { return GetComponent<Camera>(); } }
 
-		public Collider collider { get { return GetComponent<Collider>(); } }
-
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 	}
 
-	public class Behaviour : Component { }
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal bool awoken, started;
 

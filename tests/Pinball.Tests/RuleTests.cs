@@ -155,10 +155,10 @@ public class RuleTests : Play
 		Do("move BallMain 0 -0.3 6", "enter CameraTrigger2");
 		Assert.DoesNotContain("toStopZoneAnim", Log);
 		Do("wait 1.1");
-		Assert.Contains("Main Camera plays toStopZoneAnim", Log);
+		Assert.Contains("MainCamera plays toStopZoneAnim", Log);
 		Do("wait 1.1", "move BallMain 0 -0.3 3", "wait 1.1");
 		Assert.DoesNotContain("backAnim", Log);
 		Do("move BallMain 0 -0.3 -1");
-		Assert.Contains("Main Camera plays backAnim", Log);
+		Assert.Contains("MainCamera plays backAnim", Log);
 	}
 }

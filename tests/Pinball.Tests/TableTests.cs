@@ -196,7 +196,7 @@ public class TableTests : Play
 		Assert.NotNull(Get<Renderer>("Arrow.arrowRenderer").material.mainTexture);
 		Do("enter Arrow", "wait 3", "enter Arrow", "wait 3");
 		Assert.Equal(3, Get<Dead>("Dead").Multiball);
-		Assert.Contains("Main Camera plays toMultiballAnim", Log);
+		Assert.Contains("MainCamera plays toMultiballAnim", Log);
 		Do("enter Arrow", "wait 3", "enter Arrow", "wait 3");
 		Assert.Equal(4, Lives);
 		Assert.Contains("Picture7 shown", Log);
@@ -215,7 +215,7 @@ public class TableTests : Play
 		Do("enter Dead Ball(Clone)", "wait 0.2");
 		Assert.Equal(3, Lives);
 		Assert.Equal(0, Get<Dead>("Dead").Multiball);
-		Assert.Equal("Ball(Clone)", Get<CameraAnimations>("Main Camera").BallTransformTemp.name);
+		Assert.Equal("Ball(Clone)", Get<CameraAnimations>("MainCamera").BallTransformTemp.name);
 	}
 
 	[Fact]
@@ -256,11 +256,11 @@ public class TableTests : Play
 	public void CameraTurnsWithTheBallAndMovesToZones()
 	{
 		Do("move BallMain 0 -0.3 6");
-		Assert.Contains("Main Camera plays frontAnim", Log);
+		Assert.Contains("MainCamera plays frontAnim", Log);
 		Do("wait 1.1", "move BallMain 0 -0.3 -1");
-		Assert.Contains("Main Camera plays backAnim", Log);
+		Assert.Contains("MainCamera plays backAnim", Log);
 		Do("wait 1.1", "enter CameraTrigger1", "wait 0.1");
-		Assert.Contains("Main Camera plays toArrowZoneAnim", Log);
+		Assert.Contains("MainCamera plays toArrowZoneAnim", Log);
 	}
 
 	[Fact]
