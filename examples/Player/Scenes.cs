@@ -2,7 +2,6 @@
 // each scene is built here in code, placed and wired the way the scene file would hold it.
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 public static class Scenes
@@ -178,15 +177,9 @@ public static class Scenes
 	{
 		for (int i = 0; i < fieldsAndValues.Length; i += 2)
 		{
-			Fields(target.GetType()).Single(f => f.Name == (string)fieldsAndValues[i]).SetValue(target, fieldsAndValues[i + 1]);
+			Engine.SerializedFields(target.GetType()).Single(f => f.Name == (string)fieldsAndValues[i]).SetValue(target, fieldsAndValues[i + 1]);
 		}
 		return target;
-	}
-
-	static FieldInfo[] Fields(Type type)
-	{
-		return type == null ? new FieldInfo[0] : type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-			.Concat(Fields(type.BaseType)).ToArray();
 	}
 
 	/// <summary>
@@ -207,10 +200,9 @@ public static class Scenes
 		var components = Engine.Objects.SelectMany(o => o.GetComponents<Component>()).ToList();
 		foreach (var script in components.Where(c => c.GetType().Assembly == game))
 		{
-			foreach (var f in Fields(script.GetType()).Where(f => f.GetValue(script) == null && (f.IsPublic || f.IsDefined(typeof(SerializeField)))))
+			foreach (var f in Engine.SerializedFields(script.GetType()).Where(f => f.GetValue(script) == null))
 			{
 				var type = f.FieldType;
-				var candidates = components.Where(type.IsInstanceOfType).ToList();
 				object value = null;
 				if (type == typeof(AnimationClip) || type == typeof(AudioClip) || type == typeof(Material) || type == typeof(Texture2D))
 				{
@@ -224,7 +216,11 @@ public static class Scenes
 					value = part.AddComponent(type);
 					if (type == typeof(Animation)) part.AddComponent<Renderer>();
 				}
-				else if (candidates.Count == 1) value = candidates[0];
+				else
+				{
+					var candidates = components.Where(type.IsInstanceOfType).Take(2).ToList();
+					if (candidates.Count == 1) value = candidates[0];
+				}
 				if (value != null) f.SetValue(script, value);
 			}
 		}

@@ -216,6 +216,18 @@ namespace UnityEngine
 			c.gameObject.components.Remove(c);
 		}
 
+		/// <summary>The fields a scene file holds: public or [SerializeField], not [NonSerialized].</summary>
+		public static IEnumerable<FieldInfo> SerializedFields(Type type)
+		{
+			for (var t = type; t != typeof(Component); t = t.BaseType)
+			{
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false)) yield return f;
+				}
+			}
+		}
+
 		internal static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
 			var copy = new GameObject(original.name + "(Clone)");
@@ -231,14 +243,10 @@ namespace UnityEngine
 			}
 			foreach (var pair in pairs)
 			{
-				for (var t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
+				foreach (var f in SerializedFields(pair.Key.GetType()))
 				{
-					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					{
-						if (f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
-						var value = f.GetValue(pair.Key);
-						f.SetValue(pair.Value, value != null && map.TryGetValue(value, out var mapped) ? mapped : value);
-					}
+					var value = f.GetValue(pair.Key);
+					f.SetValue(pair.Value, value != null && map.TryGetValue(value, out var mapped) ? mapped : value);
 				}
 			}
 			copy.transform.position = position;
