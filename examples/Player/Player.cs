@@ -35,25 +35,28 @@ public static class Player
 	{
 		var words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 		string verb = words.FirstOrDefault(), name = words.ElementAtOrDefault(1), rest = words.ElementAtOrDefault(2);
-		if (verb == "wait")
+		if (verb == "wait" && Number(name, out float seconds))
 		{
-			for (int i = (int)Math.Round(Number(name) / FrameTime); i > 0; i--) Frame();
+			for (int i = (int)Math.Round(seconds / FrameTime); i > 0; i--) Frame();
 			return;
 		}
-		if (verb == "key") Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), name));
+		if (verb == "key" && Enum.TryParse(name, out KeyCode key) && Enum.IsDefined(key)) Engine.PressKey(key);
 		else if (verb == "show") Show(name);
+		else if (verb == "wait" || verb == "key") Lines();
 		else if (verb != null)
 		{
 			var target = OnScreen(name);
 			bool contact = verb == "enter" || verb == "exit" || verb == "hit" || verb == "leave";
 			var ball = contact ? OnScreen(rest ?? "BallMain") : target;
-			if (target == null || ball == null || !Act(verb, target, ball, rest))
-			{
-				Engine.Output.WriteLine("lines: press|release NAME, type NAME TEXT, slide NAME VALUE, key Escape, "
-					+ "enter|exit|hit|leave NAME [BALL], move BALL X Y Z, wait SECONDS, show NAME");
-			}
+			if (target == null || ball == null || !Act(verb, target, ball, rest)) Lines();
 		}
 		Frame();
+	}
+
+	static void Lines()
+	{
+		Engine.Output.WriteLine("lines: press|release NAME, type NAME TEXT, slide NAME VALUE, key Escape, "
+			+ "enter|exit|hit|leave NAME [BALL], move BALL X Y Z, wait SECONDS, show NAME");
 	}
 
 	static bool Act(string verb, GameObject target, GameObject ball, string rest)
@@ -61,14 +64,23 @@ public static class Player
 		switch (verb)
 		{
 			case "press": case "release": target.SendMessage("OnPress", verb == "press"); break;
-			case "type": target.GetComponent<UIInput>().text = rest ?? ""; break;
-			case "slide": target.GetComponent<UISlider>().sliderValue = Number(rest); break;
+			case "type":
+				var input = target.GetComponent<UIInput>();
+				if (!input) return false;
+				input.text = rest ?? "";
+				break;
+			case "slide":
+				var slider = target.GetComponent<UISlider>();
+				if (!slider || !Number(rest, out float value)) return false;
+				slider.sliderValue = value;
+				break;
 			case "enter": target.SendMessage("OnTriggerEnter", ball.GetComponent<Collider>()); break;
 			case "exit": target.SendMessage("OnTriggerExit", ball.GetComponent<Collider>()); break;
 			case "hit": target.SendMessage("OnCollisionEnter", new Collision(ball.GetComponent<Collider>())); break;
 			case "leave": target.SendMessage("OnCollisionExit", new Collision(ball.GetComponent<Collider>())); break;
 			case "move":
-				var xyz = rest.Split(' ').Select(Number).ToArray();
+				var xyz = (rest ?? "").Split(' ').Select(w => Number(w, out float v) ? v : float.NaN).ToArray();
+				if (xyz.Length != 3 || xyz.Any(float.IsNaN)) return false;
 				target.transform.position = new Vector3(xyz[0], xyz[1], xyz[2]);
 				break;
 			default: return false;
@@ -76,9 +88,10 @@ public static class Player
 		return true;
 	}
 
-	static float Number(string text)
+	/// <summary>Reads a typed number; false when the text is none.</summary>
+	static bool Number(string text, out float value)
 	{
-		return float.Parse(text, CultureInfo.InvariantCulture);
+		return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 	}
 
 	static GameObject OnScreen(string name)
@@ -97,8 +110,19 @@ public static class Player
 			Engine.Output.WriteLine(name + " is not on screen");
 			return;
 		}
-		var text = name + (o.activeInHierarchy ? " shown" : " hidden") + " at " + o.transform.position;
-		if (o.rigidbody) text += ", velocity " + o.rigidbody.velocity;
+		var text = name + (o.activeInHierarchy ? " shown" : " hidden") + " at " + o.transform.position
+			+ ", rotation " + o.transform.rotation.eulerAngles;
+		var body = o.rigidbody;
+		if (body) text += ", velocity " + body.velocity + ", constraints " + body.constraints + ", gravity " + (body.useGravity ? "on" : "off");
+		var sound = o.GetComponent<AudioSource>();
+		if (sound) text += ", volume " + sound.volume.ToString("0.##", CultureInfo.InvariantCulture);
+		var camera = o.GetComponent<Camera>();
+		if (camera)
+		{
+			var r = camera.rect;
+			text += string.Format(CultureInfo.InvariantCulture, ", rect ({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##}) size {4:0.##}",
+				r.x, r.y, r.width, r.height, camera.orthographicSize);
+		}
 		var renderer = o.GetComponent<Renderer>();
 		if (renderer)
 		{
