@@ -117,12 +117,7 @@ public static class Player
 		var sound = o.GetComponent<AudioSource>();
 		if (sound) text += ", volume " + sound.volume.ToString("0.##", CultureInfo.InvariantCulture);
 		var camera = o.GetComponent<Camera>();
-		if (camera)
-		{
-			var r = camera.rect;
-			text += string.Format(CultureInfo.InvariantCulture, ", rect ({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##}) size {4:0.##}",
-				r.x, r.y, r.width, r.height, camera.orthographicSize);
-		}
+		if (camera) text += ", rect " + camera.rect + " size " + camera.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture);
 		var renderer = o.GetComponent<Renderer>();
 		if (renderer)
 		{
