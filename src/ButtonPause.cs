@@ -53,7 +53,7 @@ public class ButtonPause : MonoBehaviour
 				this.spriteOn.gameObject.SetActive(!this.pause);
 				this.spriteOff.gameObject.SetActive(this.pause);
 				// The wait uses the length of the clip assigned before the switch to pauseOn. Time
-				// stops only when that wait ends.
+				// stops only when that wait ends, and only if the game is still paused then.
 				StartCoroutine(PauseOn(this.pausePlane.clip.length));
 				this.pausePlane.clip = this.pauseOn;
 				this.pausePlane.Play();
@@ -66,7 +66,10 @@ public class ButtonPause : MonoBehaviour
 	private IEnumerator PauseOn(float time)
 	{
 		yield return new WaitForSeconds(time);
-		Time.timeScale = 0f;
+		if (this.pause)
+		{
+			Time.timeScale = 0f;
+		}
 	}
 
 	/// <summary>

@@ -67,12 +67,12 @@ public class CrazyFish : MonoBehaviour {
     ballRigidbody.animation.clip = ballTunnel;
     ballRigidbody.animation.Play();
     // With 7x already on, the old off-timer is stopped so the bonus lasts a full bonus7xTime from
-    // now; this also stops any other coroutines running here.
+    // now.
     if (bonus7x) {
-      StopAllCoroutines();
-      StartCoroutine(Bonus7xOff(bonus7xTime));
+      StopCoroutine("Bonus7xOff");
+      StartCoroutine("Bonus7xOff", bonus7xTime);
     } else {
-      StartCoroutine(Bonus7xOff(bonus7xTime));
+      StartCoroutine("Bonus7xOff", bonus7xTime);
       bonus7x = true;
     }
     // Waits for the tunnel clip to finish before releasing the ball.

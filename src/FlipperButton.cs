@@ -24,6 +24,9 @@ public class FlipperButton : MonoBehaviour
         {
             anim.clip = Up;
             anim.Play();
+            // A wait left from an earlier press, and its pending Down, no longer apply.
+            StopAllCoroutines();
+            autoDown = false;
             canDown = false;
             StartCoroutine(WaitEndAnimations(Up.length));
             if (FlipperUpStart != null)

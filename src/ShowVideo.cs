@@ -36,8 +36,7 @@ public class ShowVideo : MonoBehaviour
 
 	private IEnumerator Load()
 	{
-		// Loads scene index 1 whatever the scene field holds.
-		async = Application.LoadLevelAsync(1);
+		async = Application.LoadLevelAsync(scene);
 		yield return async;
 	}
 

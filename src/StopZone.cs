@@ -45,7 +45,7 @@ public class StopZone : MonoBehaviour
 		// The ball is held still with gravity off for sleepTime, then ExitZone moves it to
 		// ballTubePosition.
 		other.rigidbody.velocity = Vector3.zero;
-		this.StartCoroutine(this.ExitZone(this.sleepTime));
+		this.StartCoroutine(this.ExitZone(this.sleepTime, other.transform));
 		other.rigidbody.useGravity = false;
 		this.ballTransform = other.transform;
 		this.scoreLabel.Score += this.score;
@@ -57,9 +57,10 @@ public class StopZone : MonoBehaviour
 		}
 	}
 
-	private IEnumerator ExitZone(float time)
+	private IEnumerator ExitZone(float time, Transform ball)
 	{
 		yield return new WaitForSeconds(time);
+		this.ballTransform = ball;
 		Instantiate(this.smoke, this.transform.position, Quaternion.identity);
 		this.ballTransform.position = this.ballTubePosition;
 		Instantiate(this.smoke, new Vector3(this.ballTubePosition.x, -0.3f, this.ballTubePosition.z), Quaternion.identity);
@@ -67,24 +68,23 @@ public class StopZone : MonoBehaviour
 		// Constraints are freed while the ball settles, then ReturnFreeze locks Y again after 0.5
 		// s.
 		this.ballTransform.rigidbody.constraints = RigidbodyConstraints.None;
-		this.StartCoroutine(this.ReturnFreeze(0.5f));
+		this.StartCoroutine(this.ReturnFreeze(0.5f, this.ballTransform));
 		this.renderer2x.material.mainTexture = this.texOn;
 		this.renderer2x.material.color = Color.white;
 		this.scoreLabel.X2 = true;
-		// Volume is set before each PlayOneShot, so each clip starts at its own volume.
-		this.audio.volume = 0.5f;
-		this.audio.PlayOneShot(this.ballOutAudio);
-		this.audio.volume = 0.8f;
-		this.audio.PlayOneShot(this.newBonusAudio);
+		// The source volume applies to every clip it is playing, so each clip takes its own scale.
+		this.audio.volume = 1f;
+		this.audio.PlayOneShot(this.ballOutAudio, 0.5f);
+		this.audio.PlayOneShot(this.newBonusAudio, 0.8f);
 		// The x2 bonus lasts 15 seconds. A second entry starts another timer, and the first timer
 		// to finish turns x2 off.
 		this.StartCoroutine(this.Bonus2xOff(15f));
 	}
 
-	private IEnumerator ReturnFreeze(float time)
+	private IEnumerator ReturnFreeze(float time, Transform ball)
 	{
 		yield return new WaitForSeconds(time);
-		this.ballTransform.rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
+		ball.rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
 	}
 
 	private IEnumerator Bonus2xOff(float time)

@@ -48,8 +48,7 @@ public class TubeMultiball : MonoBehaviour
 	private IEnumerator CreateThird(float time)
 	{
 		yield return new WaitForSeconds(time);
-		// Balls 2 and 3 take their x and z from ball1's current position, not from their own.
-		this.ball2.transform.position = new Vector3(this.ball1.transform.position.x, -0.3f, this.ball1.transform.position.z);
+		this.ball2.transform.position = new Vector3(this.ball2.transform.position.x, -0.3f, this.ball2.transform.position.z);
 		this.ball2.rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
 		this.ball2.rigidbody.useGravity = true;
 		this.ball3 = Instantiate(this.ball, new Vector3(-1.8f, 1.5f, 20.3f), Quaternion.identity) as GameObject;
@@ -59,7 +58,7 @@ public class TubeMultiball : MonoBehaviour
 	private IEnumerator ReturnFreezeThird(float time)
 	{
 		yield return new WaitForSeconds(time);
-		this.ball3.transform.position = new Vector3(this.ball1.transform.position.x, -0.3f, this.ball1.transform.position.z);
+		this.ball3.transform.position = new Vector3(this.ball3.transform.position.x, -0.3f, this.ball3.transform.position.z);
 		this.ball3.rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
 		this.ball3.rigidbody.useGravity = true;
 	}

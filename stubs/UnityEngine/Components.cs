@@ -82,9 +82,11 @@ namespace UnityEngine
 
 		public void PlayOneShot(AudioClip oneShot) { Say(oneShot); }
 
-		void Say(AudioClip sound)
+		public void PlayOneShot(AudioClip oneShot, float volumeScale) { Say(oneShot, volumeScale); }
+
+		void Say(AudioClip sound, float volumeScale = 1f)
 		{
-			Engine.Log(string.Format(CultureInfo.InvariantCulture, "{0} sounds {1} at volume {2:0.##}", name, sound == null ? "nothing" : sound.name, volume));
+			Engine.Log(string.Format(CultureInfo.InvariantCulture, "{0} sounds {1} at volume {2:0.##}", name, sound == null ? "nothing" : sound.name, volume * volumeScale));
 		}
 	}
 

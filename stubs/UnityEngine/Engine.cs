@@ -135,7 +135,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
 		/// <summary>Calls a message method, whatever its access, as the engine does.</summary>
-		internal static void Call(Component target, string method, params object[] args)
+		internal static object Call(Component target, string method, params object[] args)
 		{
 			string key = target.GetType().FullName + "." + method + args.Length;
 			if (!methods.TryGetValue(key, out var info))
@@ -147,8 +147,8 @@ namespace UnityEngine
 				}
 				methods[key] = info;
 			}
-			try { info?.Invoke(target, args); }
-			catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+			try { return info?.Invoke(target, args); }
+			catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
 		}
 
 		internal static void Wake(GameObject root)
@@ -166,9 +166,9 @@ namespace UnityEngine
 			return objects.Where(o => o.transform.parent == parent.transform).ToList();
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method = null)
 		{
-			var c = new Coroutine { owner = owner, routine = routine };
+			var c = new Coroutine { owner = owner, routine = routine, method = method };
 			coroutines.Add(c);
 			Step(c);
 			return c;
@@ -181,9 +181,10 @@ namespace UnityEngine
 			else if (c.routine.Current is WaitForSeconds wait) c.until = Time.time + wait.seconds;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner)
+		/// <summary>Stops the owner's coroutines, or only those started by that method's name.</summary>
+		internal static void StopCoroutines(MonoBehaviour owner, string method = null)
 		{
-			foreach (var c in coroutines.Where(c => c.owner == (object)owner)) c.done = true;
+			foreach (var c in coroutines.Where(c => c.owner == (object)owner && (method == null || c.method == method))) c.done = true;
 		}
 
 		internal static void Stopped(GameObject root)
@@ -261,6 +262,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string method;
 		internal float until;
 		internal int frame;
 		internal bool done;

@@ -142,6 +142,10 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
+		public Coroutine StartCoroutine(string methodName, object value) { return Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName, value), methodName); }
+
+		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
+
 		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 	}
 

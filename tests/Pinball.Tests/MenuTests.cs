@@ -46,6 +46,8 @@ public class MenuTests : Play
 		Assert.Equal(0f, Time.timeScale);
 		Do("release ButtonPause");
 		Assert.True(!Shown("ButtonPause.spriteOn") && Shown("ButtonPause.spriteOff"));
+		Do("release ButtonPause", "wait 0.5", "release ButtonPause", "wait 1");
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]

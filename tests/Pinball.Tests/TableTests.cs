@@ -32,6 +32,10 @@ public class TableTests : Play
 		Forget();
 		Do("press FlipperButtonLeft", "release FlipperButtonLeft");
 		Assert.DoesNotContain("plays Down", Log);
+		Do("wait 1.1", "press FlipperButtonLeft", "release FlipperButtonLeft", "wait 0.2", "press FlipperButtonLeft");
+		Forget();
+		Do("wait 1.1");
+		Assert.DoesNotContain("plays Down", Log);
 	}
 
 	[Fact]
@@ -164,6 +168,8 @@ public class TableTests : Play
 		Assert.Equal("(-10, -0.3, 15)", Obj("BallMain").transform.position.ToString());
 		Do("hit Kicker1");
 		Assert.Equal(80, Score);
+		Do("release Multiball", "wait 3", "enter StopZone", "wait 0.5", "enter StopZone Ball(Clone)", "wait 4");
+		Assert.True(Ball.useGravity);
 	}
 
 	[Fact]
@@ -206,7 +212,8 @@ public class TableTests : Play
 	[Fact]
 	public void MultiballDrainsCostNoLifeAndTheCameraFollowsAClone()
 	{
-		Do("release Multiball", "wait 3");
+		Do("release Multiball", "wait 0.3", "move Ball(Clone) 5 -0.3 5", "wait 2.7");
+		Assert.Equal(2, Engine.Objects.Count(o => o.transform.position.ToString() == "(-1.8, -0.3, 20.3)"));
 		Assert.Equal(3, Engine.Objects.Count(o => o.name == "Ball(Clone)"));
 		Assert.Contains("Picture6 shown", Log);
 		Do("enter Dead Ball(Clone)", "enter Dead");
