@@ -28,8 +28,6 @@ public class StopZone : MonoBehaviour
 
 	[SerializeField] private AudioClip ballOutAudio;
 
-	private Transform ballTransform;
-
 	private void Awake()
 	{
 		this.dead.DeadBall += this.BallDead;
@@ -47,7 +45,6 @@ public class StopZone : MonoBehaviour
 		other.rigidbody.velocity = Vector3.zero;
 		this.StartCoroutine(this.ExitZone(this.sleepTime, other.transform));
 		other.rigidbody.useGravity = false;
-		this.ballTransform = other.transform;
 		this.scoreLabel.Score += this.score;
 		// Copies the event into a local before checking it for null and raising it.
 		Action exitInTube = this.ExitInTube;
@@ -57,18 +54,17 @@ public class StopZone : MonoBehaviour
 		}
 	}
 
-	private IEnumerator ExitZone(float time, Transform ball)
+	private IEnumerator ExitZone(float time, Transform ballTransform)
 	{
 		yield return new WaitForSeconds(time);
-		this.ballTransform = ball;
 		Instantiate(this.smoke, this.transform.position, Quaternion.identity);
-		this.ballTransform.position = this.ballTubePosition;
+		ballTransform.position = this.ballTubePosition;
 		Instantiate(this.smoke, new Vector3(this.ballTubePosition.x, -0.3f, this.ballTubePosition.z), Quaternion.identity);
-		this.ballTransform.rigidbody.useGravity = true;
+		ballTransform.rigidbody.useGravity = true;
 		// Constraints are freed while the ball settles, then ReturnFreeze locks Y again after 0.5
 		// s.
-		this.ballTransform.rigidbody.constraints = RigidbodyConstraints.None;
-		this.StartCoroutine(this.ReturnFreeze(0.5f, this.ballTransform));
+		ballTransform.rigidbody.constraints = RigidbodyConstraints.None;
+		this.StartCoroutine(this.ReturnFreeze(0.5f, ballTransform));
 		this.renderer2x.material.mainTexture = this.texOn;
 		this.renderer2x.material.color = Color.white;
 		this.scoreLabel.X2 = true;
@@ -81,10 +77,10 @@ public class StopZone : MonoBehaviour
 		this.StartCoroutine(this.Bonus2xOff(15f));
 	}
 
-	private IEnumerator ReturnFreeze(float time, Transform ball)
+	private IEnumerator ReturnFreeze(float time, Transform ballTransform)
 	{
 		yield return new WaitForSeconds(time);
-		ball.rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
+		ballTransform.rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
 	}
 
 	private IEnumerator Bonus2xOff(float time)
