@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class ButtonPlayPress : MonoBehaviour
@@ -15,15 +14,14 @@ public class ButtonPlayPress : MonoBehaviour
 
 	private void Awake()
 	{
-		this.gateExit.ExitOnField += new Action(this.ExitOnField);
-		this.gateExitDown.ExitOnField += new Action(this.ExitOnField);
+		this.gateExit.ExitOnField += this.ExitOnField;
+		this.gateExitDown.ExitOnField += this.ExitOnField;
 	}
 
 	private void OnDestroy()
 	{
-		// new Action of the same method equals the one subscribed, so removing it works.
-		this.gateExit.ExitOnField -= new Action(this.ExitOnField);
-		this.gateExitDown.ExitOnField -= new Action(this.ExitOnField);
+		this.gateExit.ExitOnField -= this.ExitOnField;
+		this.gateExitDown.ExitOnField -= this.ExitOnField;
 	}
 
 	/// <summary>
