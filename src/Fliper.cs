@@ -86,7 +86,7 @@ public class Fliper : MonoBehaviour
     {
       if(leftFlipper)
       {
-        float power = Mathf.Clamp((ballTransform.transform.position.x-minPos)/(maxPos-minPos),0,1);
+        float power = Mathf.Clamp((ballTransform.position.x-minPos)/(maxPos-minPos),0,1);
         float horPow = 0;
         if(power>0.8f)
         {
@@ -101,7 +101,7 @@ public class Fliper : MonoBehaviour
         ballTransform.rigidbody.velocity = forceVect;
       }else
       {
-        float power = Mathf.Clamp(-(minPos-ballTransform.transform.position.x)/(maxPos-minPos),0,1);
+        float power = Mathf.Clamp(-(minPos-ballTransform.position.x)/(maxPos-minPos),0,1);
         float horPow = 0;
         if(power>0.8f)
         {
