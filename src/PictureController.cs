@@ -188,11 +188,10 @@ public class PictureController : MonoBehaviour
       Debug.LogWarning("BlockPicture");
       return;
     }
-    else
-      pic=id;
-      scale = true;
-      Time.timeScale = 0.25f;
-      scaleTime = 0.8f;
+    pic=id;
+    scale = true;
+    Time.timeScale = 0.25f;
+    scaleTime = 0.8f;
   }
   void Update()
   {
