@@ -141,7 +141,7 @@ public class Dead : MonoBehaviour
     // row to fill.
     place=0;
     // The ranges are disjoint, so at most one branch runs. Example: with 500, 400, 300, 200, 100
-    // in the table, a score of 250 matches only the third-place branch. A score equal to score5 or
+    // in the table, a score of 250 matches only the fourth-place branch. A score equal to score5 or
     // lower makes no entry.
     if(scoreLabel.Score>highScore.score5 && scoreLabel.Score<=highScore.score4)
     {
