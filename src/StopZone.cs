@@ -46,11 +46,9 @@ public class StopZone : MonoBehaviour
 		this.StartCoroutine(this.ExitZone(this.sleepTime, other.transform));
 		other.rigidbody.useGravity = false;
 		this.scoreLabel.Score += this.score;
-		// Copies the event into a local before checking it for null and raising it.
-		Action exitInTube = this.ExitInTube;
-		if (exitInTube != null)
+		if (this.ExitInTube != null)
 		{
-			exitInTube();
+			this.ExitInTube();
 		}
 	}
 

@@ -7,11 +7,9 @@ public class TargetL : MonoBehaviour
 
 	private void OnTriggerEnter(Collider other)
 	{
-		// Copies the event into a local before checking it for null and raising it.
-		Action on = this.On;
-		if (on != null)
+		if (this.On != null)
 		{
-			on();
+			this.On();
 		}
 		this.audio.PlayOneShot(this.audio.clip);
 	}

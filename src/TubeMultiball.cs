@@ -22,10 +22,9 @@ public class TubeMultiball : MonoBehaviour
 	/// </summary>
 	public void StartMultiball()
 	{
-		Action multiballPicture = this.MultiballPicture;
-		if (multiballPicture != null)
+		if (this.MultiballPicture != null)
 		{
-			multiballPicture();
+			this.MultiballPicture();
 		}
 		dead.Multiball += 3;
 		this.ball1 = Instantiate(this.ball, new Vector3(-1.8f, 1.5f, 20.3f), Quaternion.identity) as GameObject;
