@@ -26,8 +26,7 @@ public static class Scenes
 		Add<GateButton>("GateButton");
 		Add<LoadScene>("LoadScene");
 		Add<Controller>("Controller");
-		Set(Add<Balls>("Balls"), "ball1", Make("BallIcon1"), "ball2", Make("BallIcon2"), "ball3", Make("BallIcon3"),
-			"ball4", Make("BallIcon4", null, false), "ball5", Make("BallIcon5", null, false));
+		AddBalls();
 		Wire();
 	}
 
@@ -102,8 +101,7 @@ public static class Scenes
 		var hsBackGameOver = Add<ButtonHSBack>("ButtonHSBackGameOver", null, false);
 		Set(Add<Dead>("Dead"), "restartButton", restart.gameObject, "ballTransform", ball.transform, "animHighWay", laneLight,
 			"buttonPress", buttonPress.gameObject, "buttonHSBackMenu", hsBackMenu.gameObject, "buttonHSBackGameOver", hsBackGameOver.gameObject);
-		Set(Add<Balls>("Balls"), "ball1", Make("BallIcon1"), "ball2", Make("BallIcon2"), "ball3", Make("BallIcon3"),
-			"ball4", Make("BallIcon4", null, false), "ball5", Make("BallIcon5", null, false));
+		AddBalls();
 		var score = Add<ScoreLabel>("ScoreLabel");
 		Set(score, "uilabel", score.gameObject.AddComponent<UILabel>());
 		var highScore = Add<HighScore>("HighScore");
@@ -152,6 +150,13 @@ public static class Scenes
 		viewport.bottomRight.position = new Vector3(2, -1.5f, 0);
 		Add<UITiledSprite>("TiledSprite");
 		Wire();
+	}
+
+	/// <summary>The lives display: three ball icons shown, two hidden.</summary>
+	static void AddBalls()
+	{
+		Set(Add<Balls>("Balls"), "ball1", Make("BallIcon1"), "ball2", Make("BallIcon2"), "ball3", Make("BallIcon3"),
+			"ball4", Make("BallIcon4", null, false), "ball5", Make("BallIcon5", null, false));
 	}
 
 	static GameObject Make(string name, Transform parent = null, bool active = true)
