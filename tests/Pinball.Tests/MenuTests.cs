@@ -27,7 +27,7 @@ public class MenuTests : Play
 		Assert.Contains("PlayButton sounds", Log);
 		Assert.True(Shown("ButtonPlayPress") && Shown("BallIcon3") && Shown("Projector"));
 		Assert.Equal("(12.9, -0.3, -12)", Obj("BallMain").transform.position.ToString());
-		Assert.Equal(3, Get<Balls>("Balls").Lives);
+		Assert.Equal(3, Lives);
 		Do("hit Kicker1");
 		Assert.Equal(30, Score);
 	}
@@ -55,7 +55,7 @@ public class MenuTests : Play
 	{
 		Do("release ButtonPause", "wait 1.1", "release RestartButtonPause");
 		Assert.Equal(1f, Time.timeScale);
-		Assert.Equal(2, Log.Split("level 1 loaded").Length - 1);
+		Assert.Equal(2, Count("level 1 loaded"));
 	}
 
 	[Fact]
@@ -82,7 +82,7 @@ public class MenuTests : Play
 		Get<Balls>("Balls").Lives = 5;
 		Do("release ButtonYes", "release ButtonExitToMenu");
 		Assert.Contains("Menu plays menuBack", Log);
-		Assert.Equal(0, Get<Balls>("Balls").Lives);
+		Assert.Equal(0, Lives);
 		for (int i = 1; i <= 5; i++) Assert.False(Shown("BallIcon" + i));
 		Assert.False(Shown("YesNo"));
 	}
